@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class RaceManager : MonoBehaviour {
+
+	public enum PlayMode
+	{
+		Play,
+		Stop,
+	}
+
+	public PlayMode playMode;
+}
