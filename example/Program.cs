@@ -1,4 +1,4 @@
-// The start: does the engine's part, building the race scene and running its frames as a player would drive.
+// The start: builds the race scene and runs its frames as a player would drive.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -19,7 +19,6 @@ for(int i = 0; i < 3; i++)
 {
 	GameObject label = new GameObject(((Stunts.StuntType)i).ToString());
 	label.transform.parent = ui.transform;
-	label.SetActive(false);
 	labels[i] = label.AddComponent<Text>();
 }
 uiStunts.backflip = labels[0];
@@ -39,7 +38,7 @@ Stunts.StuntEvent += e => Debug.Log(e.StuntType + ": " + e.Coins + " coins, labe
 float pitch = 0f;
 bool[] shown = new bool[3];
 
-// Each frame the car moves one unit; in the air, Vertical input turns it 30 degrees.
+// Each frame the car moves a unit and turns 30 degrees a unit of Vertical input.
 void Drive(int frames, bool grounded, float vertical)
 {
 	wheel.isGrounded = grounded;

@@ -31,15 +31,13 @@ namespace UnityEngine
 	{
 		public Vector3 position;
 		public Quaternion rotation = Quaternion.identity;
-		internal List<Transform> children = new List<Transform>();
-		private Transform parentTransform;
-		public Transform parent { get { return parentTransform; } set { parentTransform = value; value.children.Add(this); } }
+		public Transform parent;
 	}
 
 	public class GameObject : Object
 	{
-		private static List<GameObject> scene = new List<GameObject>();
-		private List<Component> components = new List<Component>();
+		private static List<GameObject> scene = new();
+		private List<Component> components = new();
 		public Transform transform;
 		public bool activeSelf { get; private set; } = true;
 
@@ -75,7 +73,7 @@ namespace UnityEngine
 
 		public T[] GetComponentsInChildren<T>()
 		{
-			return components.OfType<T>().Concat(transform.children.Where(t => t.gameObject.activeSelf).SelectMany(t => t.gameObject.GetComponentsInChildren<T>())).ToArray();
+			return components.OfType<T>().Concat(scene.Where(g => g.transform.parent == transform && g.activeSelf).SelectMany(g => g.GetComponentsInChildren<T>())).ToArray();
 		}
 
 		public void SetActive(bool value)
@@ -135,7 +133,7 @@ namespace UnityEngine
 		private const float degrees = 180f / MathF.PI;
 		private System.Numerics.Quaternion value;
 
-		public static Quaternion identity { get { return new Quaternion { value = System.Numerics.Quaternion.Identity }; } }
+		public static Quaternion identity = new Quaternion { value = System.Numerics.Quaternion.Identity };
 
 		public static Quaternion Euler(float x, float y, float z)
 		{
@@ -162,34 +160,21 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static Dictionary<string, float> axes = new Dictionary<string, float>();
+		public static Dictionary<string, float> axes = new();
 		public static float GetAxis(string axisName) { return axes.GetValueOrDefault(axisName); }
 	}
 
 	public static class PlayerPrefs
 	{
 		private static string file = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
-		private static Dictionary<string, int> values = File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
+		private static Dictionary<string, int> values = File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new();
 
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static int GetInt(string key) { return values.GetValueOrDefault(key); }
 
-		public static void SetInt(string key, int value)
-		{
-			values[key] = value;
-			Save();
-		}
-
-		public static void DeleteAll()
-		{
-			values.Clear();
-			Save();
-		}
-
-		private static void Save()
-		{
-			File.WriteAllLines(file, values.Select(p => p.Key + "=" + p.Value));
-		}
+		public static void SetInt(string key, int value) { values[key] = value; Save(); }
+		public static void DeleteAll() { values.Clear(); Save(); }
+		private static void Save() { File.WriteAllLines(file, values.Select(p => p.Key + "=" + p.Value)); }
 	}
 
 	public class WheelCollider : Component
