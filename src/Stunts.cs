@@ -75,11 +75,11 @@ public class Stunts : MonoBehaviour {
 	
 	void FlipsUpdate()
 	{
-		// Landing or stopping clears the flip counter, so flip rewards only grow within one
+		// Landing or stopping clears the flip counter and rotation, so flip rewards only grow within one
 		// airtime.
 		if(!carController.IsInAir() || raceManager.playMode == RaceManager.PlayMode.Stop)
 		{
-			flipCount = 0;
+			ResetStunts();
 			return;
 		}
 			
