@@ -120,8 +120,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 
-		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-
 		public static float Distance(Vector3 a, Vector3 b)
 		{
 			return MathF.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z));
