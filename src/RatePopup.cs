@@ -21,8 +21,8 @@ public class RatePopup : MonoBehaviour {
 		// dialog returns on the next Init.
 		if(!PlayerPrefs.HasKey("NoRatePopup"))
 		{		
-			AndroidRateUsPopUp ratepopupv = AndroidRateUsPopUp.Create (title, message, rateUrl, yes, later, no);		
-			ratepopupv.OnComplete+= OnRatePopUpClose;
+			AndroidRateUsPopUp rateUsPopUp = AndroidRateUsPopUp.Create (title, message, rateUrl, yes, later, no);		
+			rateUsPopUp.OnComplete+= OnRatePopUpClose;
 		}
 	}
 	
