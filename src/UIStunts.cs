@@ -76,30 +76,30 @@ public class UIStunts : MonoBehaviour
 	{
 		if (backflipTimer > 0f)
 		{
-			backflip.gameObject.SetActive(value: true);
+			backflip.gameObject.SetActive(true);
 			backflipTimer -= Time.deltaTime;
 		}
 		else if (backflip.gameObject.activeSelf)
 		{
-			backflip.gameObject.SetActive(value: false);
+			backflip.gameObject.SetActive(false);
 		}
 		if (frontflipTimer > 0f)
 		{
-			frontflip.gameObject.SetActive(value: true);
+			frontflip.gameObject.SetActive(true);
 			frontflipTimer -= Time.deltaTime;
 		}
 		else if (frontflip.gameObject.activeSelf)
 		{
-			frontflip.gameObject.SetActive(value: false);
+			frontflip.gameObject.SetActive(false);
 		}
 		if (jumpTimer > 0f)
 		{
-			jump.gameObject.SetActive(value: true);
+			jump.gameObject.SetActive(true);
 			jumpTimer -= Time.deltaTime;
 		}
 		else if (jump.gameObject.activeSelf)
 		{
-			jump.gameObject.SetActive(value: false);
+			jump.gameObject.SetActive(false);
 		}
 	}
 }
